@@ -56,7 +56,7 @@ namespace Lotuk
     ("30", "Zn", "sink", "65.38" ),
     ("31", "Ga", "gallín","69.723"),
     ("32", "Ge", "germaníum", "72.630" ),
-    ("33", "As", "arse ník", "74.922" ),
+    ("33", "As", "arseník", "74.922" ),
     ("34", "Se", "selen", "78.971"),
     ("35", "Br", "bróm", "79.904" ),
     ("36", "Kr", "krýpton","83.798"),
@@ -67,7 +67,7 @@ namespace Lotuk
     ("41", "Nb", "níóbín", "92.906"),
     ("42", "Mo", "mólýbden","95.95"),
     ("43", "Tc", "tæknetín", "[98]" ),
-    ("44", "Ru", "rút en", "101.07"),
+    ("44", "Ru", "rúten", "101.07"),
     ("45", "Rh", "ródín", "102.91"),
     ("46", "Pd", "palladín", "106.42"),
     ("47", "Ag", "silfur", "107.87"),
@@ -98,8 +98,8 @@ namespace Lotuk
     ("72", "Hf", "hafnín", "178.49" ),
     ("73", "Ta", "tantal", "180.95" ),
     ("74", "W", "vólfram","183.84"),
-    ("75", "Re", "renn íum", "186.21"),
-    ("76", "Os", "osm íum", "190.23" ),
+    ("75", "Re", "renníum", "186.21"),
+    ("76", "Os", "osmíum", "190.23" ),
     ("77", "Ir", "íridín", "192.22" ),
     ("78", "Pt", "platína","195.08"),
     ("79", "Au", "gull", "196.97" ),
@@ -128,7 +128,7 @@ namespace Lotuk
     ("102", "No", "nóbelín", "[259]" ),
     ("103", "Lr", "lawrensín", "[266]" ),
     ("104", "Rf", "rutherfordín", "[267]" ),
-    ("105", "Db", "dúbn íum", "[268]" ),
+    ("105", "Db", "dúbníum", "[268]" ),
     ("106", "Sg", "seaborgín","[269]"),
     ("107", "Bh", "borgín", "[270]" ),
     ("108", "Hs", "hassín", "[269]" ),
@@ -203,8 +203,8 @@ namespace Lotuk
                 Hreinn.IsEnabled = true;
             }
             // Grade on a 0–10 scale over the whole session, divided by the chosen round count
-            // rather than rounds played so far. Example: 2 rounds and 4 correct fields give 1.32 /
-            // 2 * 10 = 6.6.
+            // rather than rounds played so far. Example: 2 rounds and 4 correct fields give 4/3 /
+            // 2 * 10 = 6.7.
             eink=Math.Round((rettsv/fjdm)*10, 1);
             labeink.Text=(eink.ToString());
             OnPickVerb.Text="Næsta";
@@ -231,9 +231,8 @@ namespace Lotuk
             {
                 label.Text = "✔️ Rétt";
                 label.TextColor = Colors.Green;
-                // Each round scores at most three guessed fields, so a fully correct round adds
-                // 0.99, not 1.
-                rettsv+=0.33;
+                // Each round scores at most three guessed fields, so a fully correct round adds 1.
+                rettsv+=1.0/3;
             }
             else
             {
