@@ -213,10 +213,13 @@ namespace Lotuk
         }
         void CheckField(Entry entry, Label label, string correctValue, bool isFilled)
         {
-            // Fjd must hold an integer or Int32.Parse throws FormatException. It is read here, so
-            // the fjdm comparison and the grade in OnCheckClicked depend on the CheckField calls
-            // running first.
-            fjdm = Int32.Parse(Fjd.Text);
+            // Fjd counts as one round, the start value, unless it holds a whole number above zero.
+            // It is read here, so the fjdm comparison and the grade in OnCheckClicked depend on the
+            // CheckField calls running first.
+            if (!Int32.TryParse(Fjd.Text, out fjdm) || fjdm < 1)
+            {
+                fjdm = 1;
+            }
             // The revealed field shows as given and adds nothing to the score.
             if (isFilled)
             {

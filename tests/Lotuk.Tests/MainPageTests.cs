@@ -139,7 +139,7 @@ namespace Lotuk.Tests
         }
 
         [Fact]
-        public void ASessionOfTwoRoundsGradesOverTheChosenCount()
+        public void ASessionGradesOverTheChosenCountOrOneRoundWhenItIsCleared()
         {
             var page = Start();
             page.FindByName<Entry>("Fjd").Text = "2";
@@ -158,6 +158,16 @@ namespace Lotuk.Tests
 
             Assert.Equal("10", Text(page, "labeink"));
             Assert.False(page.FindByName<Button>("OnPickVerb").IsEnabled);
+            Assert.True(page.FindByName<Button>("Hreinn").IsEnabled);
+
+            // A cleared round count is one round.
+            page = Start();
+            page.FindByName<Entry>("Fjd").Text = "";
+            Tap(page, "OnPickVerb");
+            AnswerRight(page);
+            Tap(page, "OnCheck");
+
+            Assert.Equal("10", Text(page, "labeink"));
             Assert.True(page.FindByName<Button>("Hreinn").IsEnabled);
         }
 
