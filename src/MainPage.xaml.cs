@@ -16,14 +16,14 @@ namespace Lotuk
         /// <summary>
         /// Picked once per round and shared with the check step.
         /// </summary>
-        private (string Atomm, string Tákn, string Heiti, string Atommassi) currentVerb;
+        private (string Sæti, string Tákn, string Heiti, string Atommassi) currentElement;
         private int revealedIndex;
 
         /// <summary>
         /// Element table with the atomic number at index + 1; every field is a string because
         /// answers are compared as text.
         /// </summary>
-        private readonly (string Atomm, string Tákn, string Heiti, string Atommassi)[] verbs = {
+        private readonly (string Sæti, string Tákn, string Heiti, string Atommassi)[] elements = {
     ("1", "H", "vetni","1.008" ),
     ("2", "He", "helín","4.0026" ),
     ("3", "Li", "lithín", "6.94" ),
@@ -148,7 +148,7 @@ namespace Lotuk
             InitializeComponent();
             Fjd.Text = "1";
             hitt = 0;
-            // Checking stays disabled until an element is picked, so the empty currentVerb is
+            // Checking stays disabled until an element is picked, so the empty currentElement is
             // never scored.
             OnCheck.IsEnabled = false;
             OnPickVerb.Text = "Byrja";
@@ -161,8 +161,8 @@ namespace Lotuk
             Fjd.IsEnabled = false;
             hitt += 1;
             var rng = new Random();
-            currentVerb = verbs[rng.Next(verbs.Length)];
-            // Picks which of the four facts (0 Atomm, 1 Tákn, 2 Heiti, 3 Atommassi) is shown; the
+            currentElement = elements[rng.Next(elements.Length)];
+            // Picks which of the four facts (0 Sæti, 1 Tákn, 2 Heiti, 3 Atommassi) is shown; the
             // other three are for the learner.
             revealedIndex = rng.Next(4); 
 
@@ -178,10 +178,10 @@ namespace Lotuk
 
             switch (revealedIndex)
             {
-                case 0: BaseEntry.Text = currentVerb.Atomm; break;
-                case 1: PastEntry.Text = currentVerb.Tákn; break;
-                case 2: PartEntry.Text = currentVerb.Heiti; break;
-                case 3: AtommEntry.Text = currentVerb.Atommassi; break;
+                case 0: BaseEntry.Text = currentElement.Sæti; break;
+                case 1: PastEntry.Text = currentElement.Tákn; break;
+                case 2: PartEntry.Text = currentElement.Heiti; break;
+                case 3: AtommEntry.Text = currentElement.Atommassi; break;
             }
             // A round must be checked before another element can be drawn.
             OnPickVerb.IsEnabled = false;
@@ -191,10 +191,10 @@ namespace Lotuk
         void OnCheckClicked(object sender, EventArgs e)
         {
             pitt += 1;
-            CheckField(BaseEntry, BaseFeedback, currentVerb.Atomm, revealedIndex == 0);
-            CheckField(PastEntry, PastFeedback, currentVerb.Tákn, revealedIndex == 1);
-            CheckField(PartEntry, PartFeedback, currentVerb.Heiti, revealedIndex == 2);
-            CheckField(AtommEntry, AtommFeedback, currentVerb.Atommassi, revealedIndex == 3);
+            CheckField(BaseEntry, BaseFeedback, currentElement.Sæti, revealedIndex == 0);
+            CheckField(PastEntry, PastFeedback, currentElement.Tákn, revealedIndex == 1);
+            CheckField(PartEntry, PartFeedback, currentElement.Heiti, revealedIndex == 2);
+            CheckField(AtommEntry, AtommFeedback, currentElement.Atommassi, revealedIndex == 3);
             OnPickVerb.IsEnabled = true;
             // When the picked-round count reaches the chosen total, picking stops until reset.
             if(fjdm==hitt)

@@ -38,9 +38,9 @@ namespace Lotuk.Tests
         /// </summary>
         static string[] Facts(MainPage page)
         {
-            var field = typeof(MainPage).GetField("currentVerb", BindingFlags.NonPublic | BindingFlags.Instance);
-            var verb = ((string, string, string, string))field.GetValue(page);
-            return new[] { verb.Item1, verb.Item2, verb.Item3, verb.Item4 };
+            var field = typeof(MainPage).GetField("currentElement", BindingFlags.NonPublic | BindingFlags.Instance);
+            var element = ((string, string, string, string))field.GetValue(page);
+            return new[] { element.Item1, element.Item2, element.Item3, element.Item4 };
         }
 
         static int Shown(MainPage page)
@@ -200,9 +200,9 @@ namespace Lotuk.Tests
         [Fact]
         public void NoElementNameHoldsAStraySpace()
         {
-            var field = typeof(MainPage).GetField("verbs", BindingFlags.NonPublic | BindingFlags.Instance);
-            var verbs = ((string, string, string, string)[])field.GetValue(Start());
-            Assert.DoesNotContain(verbs, verb => verb.Item3.Contains(' '));
+            var field = typeof(MainPage).GetField("elements", BindingFlags.NonPublic | BindingFlags.Instance);
+            var elements = ((string, string, string, string)[])field.GetValue(Start());
+            Assert.DoesNotContain(elements, element => element.Item3.Contains(' '));
         }
     }
 }
