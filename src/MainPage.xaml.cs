@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics;
 using Microsoft.Maui.Controls.Xaml;
@@ -206,7 +205,7 @@ namespace Lotuk
             // rather than rounds played so far. Example: 2 rounds and 4 correct fields give 4/3 /
             // 2 * 10 = 6.7.
             eink=Math.Round((rettsv/fjdm)*10, 1);
-            labeink.Text=(eink.ToString());
+            labeink.Text=eink.ToString();
             OnPickVerb.Text="Næsta";
             // Checking is disabled until the next pick, so one round cannot be scored twice.
             OnCheck.IsEnabled = false;
